@@ -49,11 +49,11 @@ namespace UniqCheck
                             Console.WriteLine("FOUND UNIQ CALL: " + CALL);
                             UNIQ_CALLS++;
                             var callAdd = 0;
-                            foreach (var lineOfLog in INPUT)
+                            foreach (var lineOfInput in INPUT)
                             {
-                                if (lineOfLog.Contains(" " + CALL + " "))
+                                if (lineOfInput.Contains(" " + CALL + " "))
                                 {
-                                    File.AppendAllText(uniqPath, lineOfLog + Environment.NewLine);
+                                    File.AppendAllText(uniqPath, lineOfInput + Environment.NewLine);
                                     callAdd++;
                                 }
                             }
